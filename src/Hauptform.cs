@@ -1553,8 +1553,8 @@ namespace TELLELOR
 
             ListViewItem aLVI;
             string strInput;
-            string[] strData = new string[AnzahlSpalten-1];
-            int nSplit = AnzahlSpalten - 1;
+            string[] strData = new string[AnzahlSpalten];
+            int nSplit = AnzahlSpalten;
 
             int nTrenner = 0;
             string strTriline = "";
@@ -1600,6 +1600,7 @@ namespace TELLELOR
                             {
                                 Array.Clear(strData, 0, nSplit);
                                 strData[0] = strTriline;
+                                strData[2] = TiNrFormatieren("1");
                             }
                             else if (strInput.IndexOf("CD-Nummer") >= 0)
                             {
@@ -1607,11 +1608,11 @@ namespace TELLELOR
                             }
                             else if (strInput.IndexOf("Kategorie") >= 0)
                             {
-                                strData[2] = strTriline;
+                                strData[3] = strTriline;
                             }
                             else if (strInput.IndexOf("Stars") >= 0)
                             {
-                                strData[3] = strTriline;
+                                strData[4] = strTriline;
                             }
                         }
                     }

@@ -78,6 +78,15 @@ namespace TELLELOR.Tests {
 			});
 		}
 
+		/// <summary>Gibt im nächsten Datei-Dialog (Monos FileDialog) den Pfad ein und bestätigt.</summary>
+		public static void WaehleDatei(string pfad) {
+			Wenn(fo => fo.GetType().Name == "DialogForm" && Feld<object>(fo, "owner") is FileDialog, fo => {
+				FileDialog fd = Feld<FileDialog>(fo, "owner");
+				Feld<ComboBox>(fd, "fileNameComboBox").Text = pfad;
+				Feld<Button>(fd, "openSaveButton").PerformClick();
+			});
+		}
+
 		public static string MeldungsText(Form fo) {
 			foreach (FieldInfo fi in fo.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
 				if (fi.FieldType == typeof(string) && fi.Name.Contains("text")) return (string)fi.GetValue(fo);
@@ -93,9 +102,11 @@ namespace TELLELOR.Tests {
 		}
 
 		static FieldInfo FeldInfo(Type t, string name) {
-			FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (fi == null) throw new MissingFieldException(t.Name, name);
-			return fi;
+			for (Type b = t; b != null; b = b.BaseType) {
+				FieldInfo fi = b.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (fi != null) return fi;
+			}
+			throw new MissingFieldException(t.Name, name);
 		}
 
 		public static object Rufe(object o, string name, params object[] args) {
