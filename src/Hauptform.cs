@@ -1318,7 +1318,7 @@ namespace TELLELOR
             }
             if (bSichern)
             {
-                Application.Exit();
+                Close();
             }
         }
         #endregion

@@ -42,7 +42,7 @@ namespace TELLELOR.Tests {
 				try { rumpf(f); }
 				finally {
 					f.bTELLELORChanged = false;
-					f.Close();
+					if (!f.IsDisposed) f.Close();
 					f.Dispose();
 				}
 			});
@@ -117,6 +117,17 @@ namespace TELLELOR.Tests {
 
 		public static void Klick(object dlg, string knopf) {
 			Feld<Button>(dlg, knopf).PerformClick();
+		}
+
+		/// <summary>Schreibt eine .dlt-Datei im Format von ListeTextaerSpeichern.</summary>
+		public static string SchreibeDlt(string datei, string[] kategorien, params string[] filme) {
+			List<string> z = new List<string> { "// TELLELOR     Version 1.10", "", "[Kategorien]" };
+			z.AddRange(kategorien);
+			z.Add("[Filme]");
+			z.AddRange(filme);
+			z.Add("// Ende");
+			File.WriteAllLines(datei, z);
+			return datei;
 		}
 
 		public static string TempOrdner() {
