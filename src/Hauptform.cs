@@ -101,8 +101,6 @@ namespace TELLELOR
         private bool bShift = false;                                // Shift-Taste gedrückt
 
         /*-- Parameter zum Seitendruck ------------------------------*/
-        private const float fInchToMM = 2.541045F;                  // Umrechnungsfaktor inch/mm
-
         private int  nZeilenProSeite = 56;                          // Anzahl Druckzeilen pro Seite
         private string strDruckText = "";                           // Text zum Drucken
         private string strDruckVonDatei = "";                       // Dateiname des Ausdruck
@@ -2745,6 +2743,7 @@ namespace TELLELOR
             {
                 switch (printDlg.PrinterSettings.PrintRange)
                 {
+                    case PrintRange.Selection:
                     case PrintRange.AllPages:
                         nDruckStartSeite = 1;
                         bSeitenAuswahl = false;
@@ -2864,7 +2863,7 @@ namespace TELLELOR
                     strS = listView.Items[i].SubItems[1].Text.Trim();
                 }
 
-                for (j = strS.Length; (grSize = e.Graphics.MeasureString(strS, font)).Width < fBreite4; 
+                for (j = strS.Length; (grSize = e.Graphics.MeasureString(strS.PadLeft(j + 2), font)).Width < fBreite4; 
                     strS = strS.PadLeft(++j)) ;
                 strDruckText = strDruckText + strS + TZ;
                 
@@ -2877,7 +2876,7 @@ namespace TELLELOR
                 {
                     strS = listView.Items[i].SubItems[2].Text.Trim();
                 }
-                for (j = strS.Length; (grSize = e.Graphics.MeasureString(strS, font)).Width < fBreite3; 
+                for (j = strS.Length; (grSize = e.Graphics.MeasureString(strS.PadLeft(j + 2), font)).Width < fBreite3; 
                     strS = strS.PadLeft(++j)) ;
                 strDruckText = strDruckText + strS + TZ;
                 
@@ -2956,7 +2955,7 @@ namespace TELLELOR
                 strDruckText += NZ;
 
                 nLoopCount++;
-                if (nLoopCount > nZeilenProSeite)
+                if (nLoopCount >= nZeilenProSeite)
                 {
                     break;
                 }
@@ -3015,7 +3014,6 @@ namespace TELLELOR
 
         private void mnuDateiSeiteEinrichten_Click(object sender, System.EventArgs e)
         {
-            RegionInfo aRegionInfo = RegionInfo.CurrentRegion;
 			System.Drawing.Printing.Margins aMargin = printDoc.DefaultPageSettings.Margins;
 
             // Separat gespeicherte Seitenränder zuweisen
@@ -3024,21 +3022,11 @@ namespace TELLELOR
             aMargin.Left   = nRandLinks;
             aMargin.Right  = nRandRechts;
 
-            // Seitenränder von inch in mm umrechnen
-            aMargin = MarginsInchToMM(aMargin, true);
-            aMargin = GanzeMM(aMargin);
-
             printSetupDlg.PageSettings.Landscape = !bHochFormat;        // Papierformat in den Dialog schreiben
-            DialogResult result = printSetupDlg.ShowDialog();           // Dialog anzeigen
+            printSetupDlg.ShowDialog();                                 // Dialog anzeigen (rechnet selbst in mm um)
             aMargin = printDoc.DefaultPageSettings.Margins;             // Seitenränder abfragen
 
-            if ((result != DialogResult.OK) && aRegionInfo.IsMetric)
-            {
-                // Seitenränder von mm in inch zurückrechnen
-                aMargin = GanzeMM(aMargin);
-                aMargin = MarginsInchToMM(aMargin, false);
-            }
-            // Umgerechnete Seitenränder separat speichern
+            // Seitenränder separat speichern
             nRandUnten  = aMargin.Bottom;
             nRandOben   = aMargin.Top;
             nRandLinks  = aMargin.Left;
@@ -3046,35 +3034,6 @@ namespace TELLELOR
             bHochFormat = !printSetupDlg.PageSettings.Landscape;        //Papierformat speichern
             strPapierGroesse = printSetupDlg.PageSettings.PaperSize.PaperName; // Papiergrößenbezeichnung speichern
         }
-        #endregion
-
-        #region Marginabgleiche
-        //-------------------------------------------------------------------
-        private System.Drawing.Printing.Margins MarginsInchToMM(System.Drawing.Printing.Margins m, bool bIToMM)
-        {
-            float fFaktor = fInchToMM;
-            if (!bIToMM)
-            {
-                fFaktor = 1.0F / fFaktor;
-            }
-            m.Left   = (int)(m.Left * fFaktor);
-            m.Right  = (int)(m.Right * fFaktor);
-            m.Top    = (int)(m.Top * fFaktor);
-            m.Bottom = (int)(m.Bottom * fFaktor);
- 
-            return m;
-        }
-        //-------------------------------------------------------------------
-        private System.Drawing.Printing.Margins GanzeMM(System.Drawing.Printing.Margins m)
-        {
-            int iMass = 10;
-            m.Left = iMass * ((m.Left + iMass/2) / iMass);
-            m.Right = iMass * ((m.Right + iMass/2) / iMass);
-            m.Top = iMass * ((m.Top + iMass/2) / iMass);
-            m.Bottom = iMass * ((m.Bottom + iMass/2) / iMass);
-            return m;
-        }
-        //-------------------------------------------------------------------
         #endregion
 
         #region AlphaNavigation
