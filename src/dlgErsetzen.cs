@@ -243,7 +243,6 @@ namespace TELLELOR {
 			// 
 			// btnUebernahmeFuerAlle
 			// 
-			this.btnUebernahmeFuerAlle.DialogResult = System.Windows.Forms.DialogResult.Yes;
 			this.btnUebernahmeFuerAlle.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.btnUebernahmeFuerAlle.Location = new System.Drawing.Point(296, 296);
 			this.btnUebernahmeFuerAlle.Name = "btnUebernahmeFuerAlle";
@@ -349,7 +348,6 @@ namespace TELLELOR {
 			// 
 			// btnUebernahmeFuerDiesen
 			// 
-			this.btnUebernahmeFuerDiesen.DialogResult = System.Windows.Forms.DialogResult.Yes;
 			this.btnUebernahmeFuerDiesen.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.btnUebernahmeFuerDiesen.Location = new System.Drawing.Point(184, 296);
 			this.btnUebernahmeFuerDiesen.Name = "btnUebernahmeFuerDiesen";
@@ -634,8 +632,8 @@ namespace TELLELOR {
 		}
 
 		/// <summary>
-		/// The button's designer DialogResult is Yes. Setting None keeps the dialog open for the
-		/// next entry, and after the last entry Cancel closes it.
+		/// Setting None keeps the dialog open for the next entry, and after the last entry Cancel
+		/// closes it (and only then, so that Closing sees the categories added on the way).
 		/// </summary>
 		private void btnUebernahmeFuerDiesen_Click(object sender, System.EventArgs e) {
 			Uebernahme();
