@@ -78,10 +78,15 @@ namespace TELLELOR.Tests {
 			});
 		}
 
+		/// <summary>Bedient den nächsten Standarddialog vom Typ T (Mono zeigt ihn in einer DialogForm).</summary>
+		public static void ImDialog<T>(Action<T> handeln) where T : CommonDialog {
+			Wenn(fo => fo.GetType().Name == "DialogForm" && Feld<object>(fo, "owner") is T,
+			     fo => handeln(Feld<T>(fo, "owner")));
+		}
+
 		/// <summary>Gibt im nächsten Datei-Dialog (Monos FileDialog) den Pfad ein und bestätigt.</summary>
 		public static void WaehleDatei(string pfad) {
-			Wenn(fo => fo.GetType().Name == "DialogForm" && Feld<object>(fo, "owner") is FileDialog, fo => {
-				FileDialog fd = Feld<FileDialog>(fo, "owner");
+			ImDialog<FileDialog>(fd => {
 				Feld<ComboBox>(fd, "fileNameComboBox").Text = pfad;
 				Feld<Button>(fd, "openSaveButton").PerformClick();
 			});
@@ -128,6 +133,13 @@ namespace TELLELOR.Tests {
 			z.Add("// Ende");
 			File.WriteAllLines(datei, z);
 			return datei;
+		}
+
+		/// <summary>Schreibt die Liste als .dlt in einen eigenen Ordner und lädt sie wie Öffnen.</summary>
+		public static string LadeListe(Hauptform f, string[] kategorien, params string[] filme) {
+			string dlt = SchreibeDlt(Path.Combine(TempOrdner(), "liste.dlt"), kategorien, filme);
+			Xunit.Assert.True((bool)Rufe(f, "DateiLaden", dlt));
+			return dlt;
 		}
 
 		public static string TempOrdner() {

@@ -7,8 +7,7 @@ namespace TELLELOR.Tests {
 	public class Job08SeiteEinrichtenTest {
 		/// <summary>Seite einrichten über das Menü; bedienen sieht den Dialog, knopf schließt ihn.</summary>
 		static void Einrichten(Hauptform f, Action<PageSetupDialog> bedienen, string knopf) {
-			Gui.Wenn(fo => fo.GetType().Name == "DialogForm" && Gui.Feld<object>(fo, "owner") is PageSetupDialog, fo => {
-				PageSetupDialog d = Gui.Feld<PageSetupDialog>(fo, "owner");
+			Gui.ImDialog<PageSetupDialog>(d => {
 				bedienen(d);
 				Gui.Klick(d, knopf);
 			});

@@ -29,8 +29,7 @@ namespace TELLELOR.Tests {
 				doc.PrinterSettings.PrintFileName = Path.Combine(dir, "vorlauf.ps");
 			};
 			Gui.WaehleDatei(ps);
-			Gui.Wenn(fo => fo.GetType().Name == "DialogForm" && Gui.Feld<object>(fo, "owner") is PrintDialog, fo => {
-				PrintDialog pd = Gui.Feld<PrintDialog>(fo, "owner");
+			Gui.ImDialog<PrintDialog>(pd => {
 				einstellen(pd);
 				Gui.Feld<CheckBox>(pd, "chkbox_print").Checked = false;
 				Gui.Klick(pd, "accept_button");
@@ -53,8 +52,7 @@ namespace TELLELOR.Tests {
 			PrintDocument doc = Gui.Feld<PrintDocument>(f, "printDoc");
 			PreviewPrintController vorschau = new PreviewPrintController();
 			doc.PrintController = vorschau;
-			Gui.Wenn(fo => fo.GetType().Name == "DialogForm" && Gui.Feld<object>(fo, "owner") is PrintDialog, fo => {
-				PrintDialog pd = Gui.Feld<PrintDialog>(fo, "owner");
+			Gui.ImDialog<PrintDialog>(pd => {
 				einstellen(pd);
 				Gui.Klick(pd, "accept_button");
 			});
@@ -78,8 +76,7 @@ namespace TELLELOR.Tests {
 		}
 
 		static Hauptform Liste(Hauptform f, int n) {
-			string dlt = Gui.SchreibeDlt(Path.Combine(Gui.TempOrdner(), "liste.dlt"), new string[0], Filme(n));
-			Assert.True((bool)Gui.Rufe(f, "DateiLaden", dlt));
+			Gui.LadeListe(f, new string[0], Filme(n));
 			return f;
 		}
 

@@ -9,8 +9,7 @@ namespace TELLELOR.Tests {
 	/// <summary>Jobs 17 bis 20: Auswahl, Spalten sortieren, Alphabet-Navigation, Hilfe.</summary>
 	public class JobsAnsichtTest {
 		static void Liste(Hauptform f, params string[] filme) {
-			string dlt = Gui.SchreibeDlt(Path.Combine(Gui.TempOrdner(), "a.dlt"), new string[0], filme);
-			Assert.True((bool)Gui.Rufe(f, "DateiLaden", dlt));
+			Gui.LadeListe(f, new string[0], filme);
 		}
 
 		static string[] Titel(Hauptform f) {

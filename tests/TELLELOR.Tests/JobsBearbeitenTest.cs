@@ -9,8 +9,7 @@ namespace TELLELOR.Tests {
 	public class JobsBearbeitenTest {
 		static void Liste(Hauptform f, params string[] filme) {
 			if (filme.Length == 0) filme = new[] { "Alien|17|1|SciFi|Sigourney Weaver||", "Der Pate|5|1|Krimi|Marlon Brando||" };
-			string dlt = Gui.SchreibeDlt(Path.Combine(Gui.TempOrdner(), "a.dlt"), new[] { "Krimi", "SciFi" }, filme);
-			Assert.True((bool)Gui.Rufe(f, "DateiLaden", dlt));
+			Gui.LadeListe(f, new[] { "Krimi", "SciFi" }, filme);
 		}
 
 		static ListViewItem Eintrag(Hauptform f, string titel) {

@@ -21,7 +21,7 @@ namespace TELLELOR.Tests {
 		[Fact]
 		public void Job03_Neu_FragtNachSpeichern_UndLeertDieListe() {
 			Gui.MitHauptform(f => {
-				Assert.True((bool)Gui.Rufe(f, "DateiLaden", Dlt("a.dlt", Filme)));
+				Gui.LadeListe(f, Kategorien, Filme);
 				f.bTELLELORChanged = true;
 				List<string> fragen = new List<string>();
 				Gui.Antworte(DialogResult.No, fragen);
@@ -76,7 +76,7 @@ namespace TELLELOR.Tests {
 			string dir = Gui.TempOrdner();
 			string ziel = Path.Combine(dir, "auswahl.dlt");
 			Gui.MitHauptform(f => {
-				Assert.True((bool)Gui.Rufe(f, "DateiLaden", Dlt("a.dlt", Filme)));
+				Gui.LadeListe(f, Kategorien, Filme);
 				f.listView.Items[1].Selected = true;              // Der Pate
 				List<string> fragen = new List<string>();
 				Gui.Antworte(DialogResult.Yes, fragen);
@@ -97,7 +97,7 @@ namespace TELLELOR.Tests {
 		public void DlbBinaer_HinUndZurueck() {
 			string dlb = Path.Combine(Gui.TempOrdner(), "liste.dlb");
 			Gui.MitHauptform(f => {
-				Assert.True((bool)Gui.Rufe(f, "DateiLaden", Dlt("a.dlt", Filme)));
+				Gui.LadeListe(f, Kategorien, Filme);
 				Gui.Rufe(f, "DateiSpeichern");                     // Speichern: in die geladene Datei
 				Assert.True((bool)Gui.Rufe(f, "ListeSpeichern", dlb));
 				Gui.Rufe(f, "NeueDatei");
@@ -113,7 +113,7 @@ namespace TELLELOR.Tests {
 		public void Job07_Anhaengen_NeueDvdNummernNachDerHoechsten_UndAusgewaehlt() {
 			string dazu = Dlt("dazu.dlt", "Brazil|2|1|SciFi|||", "Casablanca|5|3|Drama|||");
 			Gui.MitHauptform(f => {
-				Assert.True((bool)Gui.Rufe(f, "DateiLaden", Dlt("a.dlt", Filme)));
+				Gui.LadeListe(f, Kategorien, Filme);
 				Gui.WaehleDatei(dazu);
 				Gui.Rufe(f, "mnuDateiAnhaengen_Click", null, null);
 				Assert.Equal(4, f.listView.Items.Count);

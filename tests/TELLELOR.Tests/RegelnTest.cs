@@ -28,9 +28,7 @@ namespace TELLELOR.Tests {
 		[Fact]
 		public void Doppelpruefungen_TitelDvdNrUndTitelNr() {
 			Gui.MitHauptform(f => {
-				string dlt = Gui.SchreibeDlt(Path.Combine(Gui.TempOrdner(), "a.dlt"), new string[0],
-				                             "Alien|17|1||||", "Aliens|17|2||||");
-				Assert.True((bool)Gui.Rufe(f, "DateiLaden", dlt));
+				Gui.LadeListe(f, new string[0], "Alien|17|1||||", "Aliens|17|2||||");
 				Assert.False(f.FilmtitelOk("Alien"));
 				Assert.True(f.FilmtitelOk("Alien 3"));
 				Assert.False(f.DVDNrOk("0017"));
