@@ -8,7 +8,6 @@ using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using Microsoft.Win32;
-using System.Globalization;
 
 namespace TELLELOR
 {
