@@ -1142,6 +1142,10 @@ namespace TELLELOR
                 LoadRegistryInfo(rkKey);
                 rkKey.Close();
             }
+            else
+            {
+                HoechsteDVDNr();
+            }
             base.OnLoad(ea);
         }
 
@@ -2461,6 +2465,10 @@ namespace TELLELOR
         {
            dlgEingabe aDlg = new dlgEingabe(Modus, AnzahlSpalten, AnzahlNotizen, this);
            aDlg.ShowDialog();
+           if (Modus != 1)
+           {
+               HoechsteDVDNr();
+           }
         }
         #endregion
 

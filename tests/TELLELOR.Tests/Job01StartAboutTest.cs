@@ -36,6 +36,8 @@ namespace TELLELOR.Tests {
 			Assert.True(gezeigt);
 			Assert.True(laeuft);
 			Assert.True(f.bLizenzOK);
+			Assert.Equal("Einträge: 0", Gui.Feld<StatusBarPanel>(f, "sBPEintraege").Text);       // erster Start: keine Platzhalter
+			Assert.Equal("Höchste DVD-Nr.: 0", Gui.Feld<StatusBarPanel>(f, "sBPHoechsteSpNr").Text);
 
 			f = Starte(false, out gezeigt, out laeuft);
 			Assert.True(gezeigt);

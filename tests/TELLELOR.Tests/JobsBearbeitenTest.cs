@@ -57,6 +57,8 @@ namespace TELLELOR.Tests {
 				Assert.Equal(new[] { "Brazil", "  18", "  1", "Satire" }, Anfang(Eintrag(f, "Brazil")));
 				Assert.Equal(new[] { "Casablanca", "   5", "  2", "" }, Anfang(Eintrag(f, "Casablanca")));
 				Assert.Equal(4, f.listView.Items.Count);
+				Assert.Equal("Einträge: 4", Gui.Feld<StatusBarPanel>(f, "sBPEintraege").Text);
+				Assert.Equal("Höchste DVD-Nr.: 18", Gui.Feld<StatusBarPanel>(f, "sBPHoechsteSpNr").Text);
 				Assert.Contains("Satire", f.Kategorie.ToArray());
 				Assert.True(f.bTELLELORChanged);
 			});
@@ -154,6 +156,7 @@ namespace TELLELOR.Tests {
 				Assert.Equal(new[] { "Alien >Kopie  1", "  19", "  1", "SciFi" }, Anfang(Eintrag(f, "Alien >Kopie  1")));
 				Assert.Equal(new[] { "Der Pate >Kopie  2", "  20", "  1", "Krimi" }, Anfang(Eintrag(f, "Der Pate >Kopie  2")));
 				Assert.Equal(5, f.listView.Items.Count);
+				Assert.Equal("Einträge: 5", Gui.Feld<StatusBarPanel>(f, "sBPEintraege").Text);
 			});
 		}
 
