@@ -103,17 +103,21 @@ namespace TELLELOR.Tests {
 			File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > \"" + protokoll + "\"\n");
 			System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
 			Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+			// Die Hilfedatei, die der Build neben TELLELOR.exe gelegt hat
+			string programm = Path.GetDirectoryName(new Uri(typeof(Hauptform).Assembly.CodeBase).LocalPath);
+			string chm = Path.Combine(programm, "TELLELOR.chm");
 			List<string> meldungen = new List<string>();
 			Gui.MitHauptform(f => {
 				f.strHilfeDateiPfad = dir;
 				Gui.Antworte(DialogResult.OK, meldungen);
 				Gui.Rufe(f, "mnuHilfeHilfe_Click", null, null);
-				File.WriteAllText(Path.Combine(dir, "TELLELOR.chm"), "");
+				f.strHilfeDateiPfad = programm;
 				Gui.Rufe(f, "mnuHilfeHilfe_Click", null, null);
 			});
 			Assert.Contains("Hilfedatei nicht gefunden!", meldungen[0]);
 			for (int i = 0; i < 100 && !File.Exists(protokoll); i++) Thread.Sleep(50);
-			Assert.Equal(Path.Combine(dir, "TELLELOR.chm"), File.ReadAllText(protokoll).Trim());
+			Assert.Equal(chm, File.ReadAllText(protokoll).Trim());
+			Assert.Equal("ITSF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(chm), 0, 4));
 		}
 	}
 }
