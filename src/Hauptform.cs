@@ -1147,6 +1147,7 @@ namespace TELLELOR
                 HoechsteDVDNr();
             }
             base.OnLoad(ea);
+            Invalidate();       // Paint (About-Abfrage) auch, wenn ein Fenstermanager die verdeckte Form nicht freilegt
         }
 
         protected override void OnClosed(EventArgs ea)
