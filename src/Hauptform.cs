@@ -1433,8 +1433,9 @@ namespace TELLELOR
             listView.Items.Clear();
             try
             {
-                FileStream Fs = File.Open(Datei, FileMode.Open, FileAccess.ReadWrite);
+                FileStream Fs = File.Open(Datei, FileMode.Open, FileAccess.Read);
                 BinaryFormatter aBF = new BinaryFormatter();
+                aBF.Binder = new ListenBinder();
                 listView.Items.AddRange((ListViewItem[])(((ArrayList)
                                      aBF.Deserialize(Fs)).ToArray(typeof(ListViewItem))));
                 Kategorie.AddRange((ArrayList)aBF.Deserialize(Fs));
@@ -1443,6 +1444,10 @@ namespace TELLELOR
             }
             catch
             {
+                MessageBox.Show("Fehler beim Öffnen der Datei!", "Fehlermeldung");
+                strTELLELORPfad = "";
+                strTELLELORName = "";
+                strTELLELORDatei = "";
                 bErfolg = false;
             }
             return bErfolg;
@@ -1467,6 +1472,7 @@ namespace TELLELOR
                 {
                     MessageBox.Show("Die gewählte Datei ist keine TELLELOR-Datei !" + nZ +
                                     "Öffnen der Datei wird abgebrochen.", "Fehler beim Öffnen");
+                    steinput.Close();
                     listView.Items.Clear();
                     strTELLELORPfad = "";
                     strTELLELORName = "";
@@ -1541,6 +1547,10 @@ namespace TELLELOR
             }
             catch
             {
+                MessageBox.Show("Fehler beim Öffnen der Datei!", "Fehlermeldung");
+                strTELLELORPfad = "";
+                strTELLELORName = "";
+                strTELLELORDatei = "";
                 bErfolg = false;
             }
             return bErfolg;
@@ -1570,6 +1580,7 @@ namespace TELLELOR
             {
                 MessageBox.Show("Die gewählte Datei ist keine WinVideo-Textdatei !" + nZ  +
                                 "Importieren wird abgebrochen.", "Fehler beim Importieren");
+                stdDVDListeW.Close();
                 return;
             }
 

@@ -1,6 +1,9 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Xunit;
 
@@ -107,6 +110,30 @@ namespace TELLELOR.Tests {
 				Assert.Equal(2, f.listView.Items.Count);
 				Assert.Contains("Krimi", f.Kategorie.ToArray());
 			});
+		}
+
+		[Serializable]
+		public class Fremd {
+			public static bool Angelegt;
+			[OnDeserialized] void Gelesen(StreamingContext c) { Angelegt = true; }
+		}
+
+		[Fact]
+		public void DlbMitFremdemTyp_WirdNichtAngelegt_UndGemeldet() {
+			string fremd = Path.Combine(Gui.TempOrdner(), "fremd.dlb");
+			using (FileStream fs = File.Create(fremd)) {
+				new BinaryFormatter().Serialize(fs, new ArrayList { new Fremd() });
+				new BinaryFormatter().Serialize(fs, new ArrayList());
+			}
+			List<string> meldungen = new List<string>();
+			Gui.MitHauptform(f => {
+				Gui.LadeListe(f, Kategorien, Filme);
+				Gui.Antworte(DialogResult.OK, meldungen);
+				Assert.False((bool)Gui.Rufe(f, "DateiLaden", fremd));
+				Assert.Equal("", f.strTELLELORDatei);               // Speichern überschreibt nicht die vorige Datei
+			});
+			Assert.False(Fremd.Angelegt);
+			Assert.Contains("Fehler beim Öffnen", meldungen[0]);
 		}
 
 		[Fact]
