@@ -1693,8 +1693,9 @@ namespace TELLELOR
 
             try
             {
-                FileStream Fs = File.Open(Datei, FileMode.Open, FileAccess.ReadWrite);
+                FileStream Fs = File.Open(Datei, FileMode.Open, FileAccess.Read);
                 BinaryFormatter aBF = new BinaryFormatter();
+                aBF.Binder = new ListenBinder();
                 arrList = (ArrayList)aBF.Deserialize(Fs);
                 Kategorie.AddRange((ArrayList)aBF.Deserialize(Fs));
                 Fs.Close();
@@ -1715,6 +1716,7 @@ namespace TELLELOR
             }
             catch
             {
+                MessageBox.Show("Fehler beim Anhängen der Datei!", "Fehlermeldung");
                 bErfolg = false;
             }
             return bErfolg;
@@ -1739,10 +1741,7 @@ namespace TELLELOR
                 {
                     MessageBox.Show("Die gewählte Datei ist keine TELLELOR-Datei !" + nZ +
                                     "Öffnen der Datei wird abgebrochen.", "Fehler beim Öffnen");
-                    listView.Items.Clear();
-                    strTELLELORPfad = "";
-                    strTELLELORName = "";
-                    strTELLELORDatei = "";
+                    steinput.Close();
                     bErfolg = false;
                     return bErfolg;
                 }
@@ -1815,6 +1814,7 @@ namespace TELLELOR
             }
             catch
             {
+                MessageBox.Show("Fehler beim Anhängen der Datei!", "Fehlermeldung");
                 bErfolg = false;
             }
             return bErfolg;

@@ -149,6 +149,16 @@ namespace TELLELOR.Tests {
 				Assert.Equal(new[] { "Brazil/  18/  1", "Casablanca/  19/  3" }, neu.ToArray());
 				Assert.Equal(19, f.nDVDNr);
 				Assert.True(f.bTELLELORChanged);
+
+				string fremd = Path.Combine(Gui.TempOrdner(), "fremd.dlt");
+				File.WriteAllLines(fremd, new[] { "Zorro|3|1||||" });
+				List<string> meldungen = new List<string>();
+				Gui.Antworte(DialogResult.OK, meldungen);
+				Gui.WaehleDatei(fremd);
+				Gui.Rufe(f, "mnuDateiAnhaengen_Click", null, null);
+				Assert.Contains("keine TELLELOR-Datei", meldungen[0]);
+				Assert.Equal(4, f.listView.Items.Count);               // die geladene Liste bleibt
+				Assert.EndsWith("liste.dlt", f.strTELLELORDatei);
 			});
 		}
 
