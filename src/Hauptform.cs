@@ -1328,9 +1328,9 @@ namespace TELLELOR
         #region Import-, Exportmethoden
         private void mnuImportiereWinVideo_Click(object sender, System.EventArgs e)
         {
-            if (bTELLELORChanged)
+            if (bTELLELORChanged && AenderungSpeichern() == DialogResult.Cancel)
             {
-                AenderungSpeichern();
+                return;
             }
 
             // Sortierung auf Standard einstellen
@@ -1380,9 +1380,9 @@ namespace TELLELOR
 
         private void DateiOeffnen()
         {
-            if (bTELLELORChanged)
+            if (bTELLELORChanged && AenderungSpeichern() == DialogResult.Cancel)
             {
-                AenderungSpeichern();
+                return;
             }
 
             // Sortierung auf Standard einstellen
@@ -1831,9 +1831,9 @@ namespace TELLELOR
         {
             // Sortierung auf Standard einstellen
             SpaltenSortierer(0, true);
-            if (bTELLELORChanged)
+            if (bTELLELORChanged && AenderungSpeichern() == DialogResult.Cancel)
             {
-                AenderungSpeichern();
+                return;
             }
             listView.Items.Clear();
             strTELLELORPfad = "";

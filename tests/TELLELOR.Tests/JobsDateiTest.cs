@@ -27,6 +27,9 @@ namespace TELLELOR.Tests {
 				Gui.LadeListe(f, Kategorien, Filme);
 				f.bTELLELORChanged = true;
 				List<string> fragen = new List<string>();
+				Gui.Antworte(DialogResult.Cancel);
+				Gui.Rufe(f, "mnuDateiNeu_Click", null, null);
+				Assert.Equal(2, f.listView.Items.Count);            // Abbrechen: Liste bleibt
 				Gui.Antworte(DialogResult.No, fragen);
 				Gui.Rufe(f, "mnuDateiNeu_Click", null, null);
 				Assert.Contains("Die Liste ist geändert worden!", fragen[0]);
@@ -48,6 +51,12 @@ namespace TELLELOR.Tests {
 				Assert.Equal("Höchste DVD-Nr.: 17", Statuszeile(f, "sBPHoechsteSpNr"));
 				Assert.Equal(Kategorien, f.Kategorie.ToArray());
 				Assert.False(f.bTELLELORChanged);
+
+				f.bTELLELORChanged = true;
+				Gui.Antworte(DialogResult.Cancel);                     // Abbrechen: keine andere Datei öffnen
+				Gui.WaehleDatei(Dlt("andere.dlt", Filme[0]));
+				Gui.Rufe(f, "mnuDateienOeffnen_Click", null, null);
+				Assert.Equal(2, f.listView.Items.Count);
 			});
 		}
 
