@@ -2067,6 +2067,7 @@ namespace TELLELOR
             }
             catch
             {
+                MessageBox.Show("Fehler beim Speichern der Datei!", "Fehlermeldung");
                 bErfolg = false;
             }
             return bErfolg;

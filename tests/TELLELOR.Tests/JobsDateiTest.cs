@@ -97,6 +97,10 @@ namespace TELLELOR.Tests {
 				Assert.Contains("Soll nur diese Auswahl gespeichert werden?", fragen[0]);
 				Assert.EndsWith("auswahl.dlt", f.Text);
 				Assert.False(f.bTELLELORChanged);
+
+				Gui.Antworte(DialogResult.OK, fragen);
+				Assert.False((bool)Gui.Rufe(f, "ListeSpeichern", Path.Combine(dir, "fehlt", "liste.dlt")));
+				Assert.Contains("Fehler beim Speichern", fragen[1]);
 			});
 			string[] zeilen = File.ReadAllLines(ziel);
 			Assert.StartsWith("// TELLELOR", zeilen[0]);
