@@ -2209,7 +2209,10 @@ namespace TELLELOR
                 bSortFolge = true;
             }
             SpaltenSortierer(e.Column, bSortFolge);
-            listView.EnsureVisible(0);
+            if (listView.Items.Count > 0)
+            {
+                listView.EnsureVisible(0);
+            }
         }
 
         public void SpaltenSortierer(int Col, bool Auf)
