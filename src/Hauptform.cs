@@ -2479,6 +2479,10 @@ namespace TELLELOR
         //          2 = Kopieren
         private void Eingabe(int Modus)
         {
+           if (Modus == 2)
+           {
+               SpaltenSortierer(0, true);      // Kopieren sortiert nach Titel: die Auswahl vorher in diese Folge
+           }
            dlgEingabe aDlg = new dlgEingabe(Modus, AnzahlSpalten, AnzahlNotizen, this);
            aDlg.ShowDialog();
            if (Modus != 1)

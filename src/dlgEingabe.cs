@@ -913,7 +913,7 @@ namespace TELLELOR {
 		/// <summary>
 		/// Accepts and continues. Mode 0 starts a blank new entry. Mode 1 loads the next selected
 		/// entry. Mode 2 copies every remaining selected entry without further prompts, unless
-		/// Uebernehmen stops on a duplicate.
+		/// Uebernehmen stops on a duplicate; the dialog then stays open on that entry.
 		/// </summary>
 		private void btnNaechsteEingabe_Click(object sender, System.EventArgs e) {
 			//#####################################################################################
@@ -950,9 +950,8 @@ namespace TELLELOR {
 							if (!bNaechsteEingabe) {
 								break;
 							}
-							bNaechsteEingabe = Uebernehmen();
-							if (!bNaechsteEingabe) {
-								break;
+							if (!Uebernehmen()) {
+								break;			//Dialog bleibt offen: Eintrag korrigieren
 							}							
 							bNaechsteEingabe = NachKopie();						
 						}

@@ -146,6 +146,7 @@ namespace TELLELOR.Tests {
 				Assert.Equal(new[] { "Der Pate >Kopie  1", "  18", "  1", "Krimi" }, Anfang(Eintrag(f, "Der Pate >Kopie  1")));
 
 				f.listView.SelectedItems.Clear();
+				Gui.Rufe(f, "listView_ColumnClick", null, new ColumnClickEventArgs(1));   // Der Pate (5) vor Alien (17)
 				Eintrag(f, "Alien").Selected = true;
 				Eintrag(f, "Der Pate").Selected = true;
 				Gui.Wenn<dlgEingabe>(d => {
@@ -174,6 +175,30 @@ namespace TELLELOR.Tests {
 				Assert.Equal(new string('L', 47) + "... >Kopie  1", titel);
 				Assert.Equal(60, titel.Length);
 			});
+		}
+
+		[Fact]
+		public void Kopieren_Auswahl_DoppelterTitelBleibtZumKorrigierenOffen() {
+			List<string> filme = new List<string> { "Alien|1|1||||", "X|2|1||||" };
+			for (int i = 1; i <= 99; i++) filme.Add(string.Format("X >Kopie {0,2}|{1}|1||||", i, i + 2));   // Kopie 99 ist vergeben
+			List<string> meldungen = new List<string>();
+			Gui.MitHauptform(f => {
+				Liste(f, filme.ToArray());
+				Eintrag(f, "Alien").Selected = true;
+				Eintrag(f, "X").Selected = true;
+				Gui.Wenn<dlgEingabe>(d => {
+					Gui.Antworte(DialogResult.Yes, meldungen);          // erneut eingeben
+					Gui.Klick(d, "btnNaechsteEingabe");
+					Assert.Equal(DialogResult.None, d.DialogResult);
+					Assert.Equal("X >Kopie 99", Text(d, "txtBTitel"));
+					Setze(d, "txtBTitel", "X neu");
+					Gui.Klick(d, "btnNaechsteEingabe");
+				});
+				Gui.Rufe(f, "mnuBearbeitenKopieren_Click", null, null);
+				Assert.Equal(new[] { "Alien >Kopie  1", " 102" }, new[] { Eintrag(f, "Alien >Kopie  1").Text, Eintrag(f, "Alien >Kopie  1").SubItems[1].Text });
+				Assert.Equal(" 103", Eintrag(f, "X neu").SubItems[1].Text);
+			});
+			Assert.Contains("Filmtitel bereits vorhanden", meldungen[0]);
 		}
 
 		[Fact]
