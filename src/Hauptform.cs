@@ -2974,11 +2974,9 @@ namespace TELLELOR
                         strS = strS.Remove(strS.Length - 3, 3);
                         strS = strS + "...";
                     }
+                    strDruckText = strDruckText + strS + TZ;
                 }
 
-                strDruckText = strDruckText + strS + TZ;
-
-                strDruckText += strS;
                 strDruckText += NZ;
 
                 nLoopCount++;
@@ -3032,7 +3030,7 @@ namespace TELLELOR
             e.Graphics.DrawLine(pen, boundsPage.X, fPos, 
                                      boundsPage.X + boundsPage.Width, fPos);
             
-            fPos = boundsPage.Height + 1.0F * fZeilenHoehe;
+            fPos = boundsPage.Bottom - 1.0F * fZeilenHoehe;
             e.Graphics.DrawLine(pen, boundsPage.X, fPos, boundsPage.X + boundsPage.Width, fPos);
             
             nDruckSeite++;

@@ -141,6 +141,19 @@ namespace TELLELOR.Tests {
 			});
 		}
 
+		[Fact]
+		public void SchmaleSeite_OhneKategoriespalte_NichtsHinterDemTitel() {
+			Gui.MitHauptform(f => {
+				Gui.Setze(f, "nRandRechts", 50);
+				Gui.Setze(f, "nRandLinks", Gui.Feld<PrintDocument>(f, "printDoc").DefaultPageSettings.PaperSize.Width - 50 - 530);   // Zeilenbreite 530: die Kategorie ab 503,7 passt nicht mehr
+				PreviewPageInfo[] seiten = DruckeVorschau(Liste(f, 4), pd => Gui.Feld<RadioButton>(pd, "radio_all").Checked = true);
+				Rectangle text = Textbereich(f, Gui.Feld<int>(f, "nZeilenProSeite"));
+				Assert.Equal(4, Zeilen(seiten[0], text));
+				text.X += 505;
+				Assert.Equal(0, Zeilen(seiten[0], text));
+			});
+		}
+
 		/// <summary>Der Zeilenbereich einer Seite, wie printDoc_PrintPage ihn aus den Seitenrändern berechnet.</summary>
 		static Rectangle Textbereich(Hauptform f, int n) {
 			PageSettings ps = Gui.Feld<PrintDocument>(f, "printDoc").DefaultPageSettings;
