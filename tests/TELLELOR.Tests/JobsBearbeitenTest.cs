@@ -195,7 +195,7 @@ namespace TELLELOR.Tests {
 					Gui.Klick(d, "btnNaechsteEingabe");
 				});
 				Gui.Rufe(f, "mnuBearbeitenKopieren_Click", null, null);
-				Assert.Equal(new[] { "Alien >Kopie  1", " 102" }, new[] { Eintrag(f, "Alien >Kopie  1").Text, Eintrag(f, "Alien >Kopie  1").SubItems[1].Text });
+				Assert.Equal(" 102", Eintrag(f, "Alien >Kopie  1").SubItems[1].Text);
 				Assert.Equal(" 103", Eintrag(f, "X neu").SubItems[1].Text);
 			});
 			Assert.Contains("Filmtitel bereits vorhanden", meldungen[0]);
