@@ -9,7 +9,7 @@ namespace TELLELOR
     {
         private int col;
         bool bCol12;
-        private int s = 1;
+        private int nRichtung = 1;
 
         public ListViewItemComparer()
         {
@@ -27,20 +27,20 @@ namespace TELLELOR
             bCol12 = (col == 1 || col ==2);
             // True sorts ascending, false flips every result to descending.
             if(Sort)
-                s=1;
+                nRichtung=1;
             else
-                s=-1;
+                nRichtung=-1;
         }
         public int Compare(object x, object y)
         {
             // Columns 1 and 2 are compared as one concatenated string, so rows tie only when both
             // match; the only-column-2 text never decides order alone.
             if(bCol12)
-                return s * String.Compare(((ListViewItem)x).SubItems[1].Text
+                return nRichtung * String.Compare(((ListViewItem)x).SubItems[1].Text
                                           + ((ListViewItem)x).SubItems[2].Text,
                     ((ListViewItem)y).SubItems[1].Text + ((ListViewItem)y).SubItems[2].Text);
             else
-                return s * String.Compare(((ListViewItem)x).SubItems[col].Text,
+                return nRichtung * String.Compare(((ListViewItem)x).SubItems[col].Text,
                     ((ListViewItem)y).SubItems[col].Text);
         }
     }
