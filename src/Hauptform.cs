@@ -242,8 +242,8 @@ namespace TELLELOR
             strRegKey = strRegKey + strProgName + "\\";
 
             strHauptFormText   = strProgName + 
-                                "      Version 1.10" +
-                                "      Copyright © 2007 by Hans Beispiel";
+                                "      Version " + strVersionsNr +
+                                "      " + strCopyright;
             this.Text = strHauptFormText;
             string[] strKA = {"Krimi", "Tatort", "Dokumentation", "James Bond", "Bienzle",
                               "Ohnsorg Theater", "Missfits", "Liebesfilm", "Tierfilm", "Western"
@@ -1269,7 +1269,7 @@ namespace TELLELOR
             // About-Dialogbox zeigen
             dlgBoxAbout dlgAbout = new dlgBoxAbout();
 
-            dlgAbout.lblVersion.Text = "Version 1.10";
+            dlgAbout.lblVersion.Text = "Version " + strVersionsNr;
             dlgAbout.lblCopyright.Text = strCopyright;
             dlgAbout.chkPrgStart.Checked = bAboutUnterdruecken;
             dlgAbout.rbtnEinverstanden.Checked = bLizenzOK;
@@ -1998,7 +1998,7 @@ namespace TELLELOR
             {
                 StreamWriter swoutput = new StreamWriter(Datei, false);
                 string strZeile;
-                strZeile = "// TELLELOR     Version 1.10     Copyright © 2007 by Hans Beispiel";
+                strZeile = "// TELLELOR     Version " + strVersionsNr + "     " + strCopyright;
                 swoutput.WriteLine(strZeile);
                 strZeile = "// Sammlung :    DVD";
                 swoutput.WriteLine(strZeile);
