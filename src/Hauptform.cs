@@ -2163,9 +2163,9 @@ namespace TELLELOR
                 S = S.Substring(S.Length - LaengeDVDNr);
             }
             IS = Convert.ToInt32(S);
-            if (IS > 9999)
+            if (IS > nDVDNrMax)
             {
-                IS = 9999;
+                IS = nDVDNrMax;
             }
             if (IS < 1)
             {

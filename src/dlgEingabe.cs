@@ -1420,7 +1420,7 @@ namespace TELLELOR {
 		private void txtBFilmtitel_TextChanged(object sender, System.EventArgs e) {
 			//#####################################################################################
 			if (txtBTitel.Text.Length > LTitelText) {						//Eingabemaskentext
-				txtBTitel.Text = txtBTitel.Text.Substring(0, 60);
+				txtBTitel.Text = txtBTitel.Text.Substring(0, LTitelText);
 				txtBTitel.SelectionStart = txtBTitel.Text.Length;
 			}
 			// Any edit clears an earlier "keep duplicate title" answer, so the next accept asks
@@ -1435,8 +1435,8 @@ namespace TELLELOR {
 					txtBDVDNr.Text = txtBDVDNr.Text.Remove(Ix, 1);
 				}
 			}
-			if (txtBDVDNr.Text.Length > 4) {								//Laenge DVD-Nr!!
-				txtBDVDNr.Text = txtBDVDNr.Text.Substring(0, 4);
+			if (txtBDVDNr.Text.Length > LaengeDVDNr) {								//Laenge DVD-Nr!!
+				txtBDVDNr.Text = txtBDVDNr.Text.Substring(0, LaengeDVDNr);
 			}
 			txtBDVDNr.SelectionStart = txtBDVDNr.Text.Length;
 			bDVDNrOk = false;		
@@ -1449,8 +1449,8 @@ namespace TELLELOR {
 					txtBTitelNr.Text = txtBTitelNr.Text.Remove(Ix, 1);
 				}
 			}
-			if (txtBTitelNr.Text.Length > 3) {								//Laenge TitelNr!!
-				txtBTitelNr.Text = txtBTitelNr.Text.Substring(0, 3);
+			if (txtBTitelNr.Text.Length > LaengeTitelNr) {								//Laenge TitelNr!!
+				txtBTitelNr.Text = txtBTitelNr.Text.Substring(0, LaengeTitelNr);
 			}
 			txtBTitelNr.SelectionStart = txtBTitelNr.Text.Length;
 		}
@@ -1458,7 +1458,7 @@ namespace TELLELOR {
 		private void txtBStars_TextChanged(object sender, System.EventArgs e) {
 			//#####################################################################################
 			if (txtBStars.Text.Length > LTitelText) {						//Eingabemaskentext
-				txtBStars.Text = txtBStars.Text.Substring(0, 60);
+				txtBStars.Text = txtBStars.Text.Substring(0, LTitelText);
 				txtBStars.SelectionStart = txtBStars.Text.Length;
 			}	
 		}
@@ -1466,7 +1466,7 @@ namespace TELLELOR {
 		private void txtBBemerkungen_TextChanged(object sender, System.EventArgs e) {
 			//#####################################################################################
 			if (txtBBemerkung.Text.Length > LTitelText) {					//Eingabemaskentext
-				txtBBemerkung.Text = txtBBemerkung.Text.Substring(0, 60);
+				txtBBemerkung.Text = txtBBemerkung.Text.Substring(0, LTitelText);
 				txtBBemerkung.SelectionStart = txtBBemerkung.Text.Length;
 			}
 		}
@@ -1474,7 +1474,7 @@ namespace TELLELOR {
 		private void cmBKategorie_TextChanged(object sender, System.EventArgs e) {
 			//#####################################################################################
 			if (cmBKategorie.Text.Length > LKategorieText) {				//Eingabemaskentext
-				cmBKategorie.Text = cmBKategorie.Text.Substring(0, 40);
+				cmBKategorie.Text = cmBKategorie.Text.Substring(0, LKategorieText);
 				cmBKategorie.SelectionStart = cmBKategorie.Text.Length;
 			}
 		}							
