@@ -1336,7 +1336,7 @@ namespace TELLELOR
             // Sortierung auf Standard einstellen
             SpaltenSortierer(0, true);
 
-            OpenFileDialog opfDlg = new OpenFileDialog(); ;
+            OpenFileDialog opfDlg = new OpenFileDialog();
 
             opfDlg.InitialDirectory = strTELLELORPfad;
             opfDlg.Filter = "WinVideo (*.txt)|*.txt";
@@ -1388,7 +1388,7 @@ namespace TELLELOR
             // Sortierung auf Standard einstellen
             SpaltenSortierer(0, true);
 
-            OpenFileDialog opfDlg = new OpenFileDialog(); ;
+            OpenFileDialog opfDlg = new OpenFileDialog();
             opfDlg.InitialDirectory = strTELLELORPfad;
             opfDlg.Filter = "Alle TELLELOR-Dateien (*.dlb, *.dlt)|*.dlb;*.dlt";
             if (System.Windows.Forms.DialogResult.OK == opfDlg.ShowDialog())
@@ -1655,7 +1655,7 @@ namespace TELLELOR
             SpaltenSortierer(1, true);
             listView.SelectedItems.Clear();
 
-            OpenFileDialog opfDlg = new OpenFileDialog(); ;
+            OpenFileDialog opfDlg = new OpenFileDialog();
             opfDlg.InitialDirectory = strTELLELORPfad;
             opfDlg.Filter = "Alle TELLELOR-Dateien (*.dlb, *.dlt)|*.dlb;*.dlt";
             if (System.Windows.Forms.DialogResult.OK == opfDlg.ShowDialog())
@@ -1710,7 +1710,7 @@ namespace TELLELOR
                         break;
                     }
                     aLVI = listView.Items.Add(aLVI);
-                    listView.Items[listView.Items.IndexOf(aLVI)].Selected = true;
+                    aLVI.Selected = true;
                 }
                 bErfolg = true;
             }
@@ -1794,7 +1794,7 @@ namespace TELLELOR
                             {
                                 aLVI.SubItems.Add(strSplit[i]);
                             }
-                            listView.Items[listView.Items.IndexOf(aLVI)].Selected = true;
+                            aLVI.Selected = true;
 
                             nRefDVDNr++;
                             if (nRefDVDNr > nDVDNrMax)
@@ -2702,10 +2702,6 @@ namespace TELLELOR
                 return;
             }
 
-            // Sicherheitskopie der Kategorieliste anlegen
-            string[] arrstrBack = new string[Kategorie.Count];
-            Kategorie.CopyTo(arrstrBack);
-
             dlgErsetzen dlgErsetz = new dlgErsetzen(AnzahlSpalten, AnzahlNotizen, this);
             dlgErsetz.ShowDialog();
         }
@@ -2758,7 +2754,7 @@ namespace TELLELOR
             // Für PageSetup
             bPrintGrafikEinstellen = true;            // erstmal die Grafiken für Einstellung zeigen
             printDoc.Print();
-            nDruckSeiten = (int)Math.Ceiling((float)nDruckZeilen / (float)nZeilenProSeite);
+            nDruckSeiten = (int)Math.Ceiling((float)nDruckZeilen / nZeilenProSeite);
             nMaxDruckSeiten = nDruckSeiten;
             printDlg.PrinterSettings.MaximumPage = nDruckSeiten;
             printDoc.DocumentName = strTELLELORName;
@@ -2876,7 +2872,6 @@ namespace TELLELOR
 
             int nLoopCount = 0;
             int j;
-            SizeF grSize;
 
             for (int i = nStart; i < nDruckZeilen; i++)
             {
@@ -2890,7 +2885,7 @@ namespace TELLELOR
                     strS = listView.Items[i].SubItems[1].Text.Trim();
                 }
 
-                for (j = strS.Length; (grSize = e.Graphics.MeasureString(strS.PadLeft(j + 2), font)).Width < fBreite4; 
+                for (j = strS.Length; e.Graphics.MeasureString(strS.PadLeft(j + 2), font).Width < fBreite4; 
                     strS = strS.PadLeft(++j)) ;
                 strDruckText = strDruckText + strS + TZ;
                 
@@ -2903,7 +2898,7 @@ namespace TELLELOR
                 {
                     strS = listView.Items[i].SubItems[2].Text.Trim();
                 }
-                for (j = strS.Length; (grSize = e.Graphics.MeasureString(strS.PadLeft(j + 2), font)).Width < fBreite3; 
+                for (j = strS.Length; e.Graphics.MeasureString(strS.PadLeft(j + 2), font).Width < fBreite3; 
                     strS = strS.PadLeft(++j)) ;
                 strDruckText = strDruckText + strS + TZ;
                 
@@ -2926,10 +2921,10 @@ namespace TELLELOR
                     }
                     
                     bGekuerzt = false;
-                    if ((grSize = e.Graphics.MeasureString(strS, font)).Width > fBreite2)
+                    if (e.Graphics.MeasureString(strS, font).Width > fBreite2)
                     {
                         bGekuerzt = true;
-                        while ((grSize = e.Graphics.MeasureString(strS, font)).Width > fBreite2)
+                        while (e.Graphics.MeasureString(strS, font).Width > fBreite2)
                         {
                             strS = strS.Remove(strS.Length - 1, 1);
                         }
@@ -2961,10 +2956,10 @@ namespace TELLELOR
                         strS = strS.Substring(0, nMaxText);
                     }
                     bGekuerzt = false;
-                    if ((grSize = e.Graphics.MeasureString(strS, font)).Width > fBreite1)
+                    if (e.Graphics.MeasureString(strS, font).Width > fBreite1)
                     {
                         bGekuerzt = true;
-                        while ((grSize = e.Graphics.MeasureString(strS, font)).Width > fBreite1)
+                        while (e.Graphics.MeasureString(strS, font).Width > fBreite1)
                         {
                             strS = strS.Remove(strS.Length - 1, 1);
                         }

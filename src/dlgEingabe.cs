@@ -99,12 +99,12 @@ namespace TELLELOR {
 		/// Modus picks the mode, Sp is the number of list columns written per entry, LN sizes the
 		/// note arrays, and obj must be the Hauptform whose list and settings are used.
 		/// </summary>
-		public dlgEingabe(int Modus, int Sp, int LN, object obj) {
+		public dlgEingabe(int Modus, int Sp, int LN, Hauptform obj) {
 			//#####################################################################################
 			// Konstruktor
 			//#####################################################################################
 			InitializeComponent();
-			MF = (Hauptform)obj;
+			MF = obj;
 			nModus = Modus;																			//0-Neu;1-Aendern;2-Kopie
 			AnzahlSpalten = Sp;
 			AnzahlNotizen = LN;
@@ -843,7 +843,7 @@ namespace TELLELOR {
 					NaechsteFreieDVDNr();											
 					astrText[9] = nNfrDVDNr.ToString();	 
 					iNaechsteFreieDVDNr = Convert.ToInt32(astrText[9]);
-					iNaechsteFreieTitelNr = Convert.ToInt32(nNfrTitNr);
+					iNaechsteFreieTitelNr = nNfrTitNr;
 					btnFreieDVDNr.Text = iNaechsteFreieDVDNr.ToString();							
 					btnFreieTitelNr.Text = iNaechsteFreieTitelNr.ToString();							
 
@@ -1054,7 +1054,7 @@ namespace TELLELOR {
 					// sees the number before accepting again. "Yes" keeps the duplicate.
 					if (dr == DialogResult.No) {
 						txtBTitelNr.Focus();
-						txtBTitelNr.Text = MF.NaechsteTitelNr(txtBDVDNr.Text).ToString();
+						txtBTitelNr.Text = MF.NaechsteTitelNr(txtBDVDNr.Text);
 						return false;
 					}
 				}

@@ -66,9 +66,9 @@ namespace TELLELOR {
 		/// Indices 3 to 6 of astrText, astrNotiz and bNotizDavor line up with list columns
 		/// Kategorie, Stars, Datum and Bemerkung; 0 to 2 only feed the read-only title fields.
 		/// </summary>
-		public dlgErsetzen(int iSpalten, int iNotizen, Object obj) {
+		public dlgErsetzen(int iSpalten, int iNotizen, Hauptform obj) {
 			InitializeComponent();
-			MF = (Hauptform)obj;
+			MF = obj;
 			AnzahlSpalten = iSpalten;
 			AnzahlNotizen = iNotizen;
 			astrText = new string[AnzahlNotizen];
