@@ -3067,10 +3067,10 @@ namespace TELLELOR
         //Anfangsregulierer
         private void tVwAlpha_FirstSort()
         {
-            int dNr = nSortSpalte;
-            if (dNr == 2)
+            int nSpalte = nSortSpalte;
+            if (nSpalte == 2)
             {
-                dNr = 1;
+                nSpalte = 1;
             }
             int nItems = listView.Items.Count - 1;
             string strS = arrLTrView[0].ToString();
@@ -3081,29 +3081,29 @@ namespace TELLELOR
                 {
                     if (Convert.ToInt32(strS) >= 100) // und der String größer als 100
                     {
-                        dNr = 1;
+                        nSpalte = 1;
                     }
                     else
                     {
-                        dNr = 0;
+                        nSpalte = 0;
                     }
                 }
             }
             else
             {
-                if (dNr == 1)
+                if (nSpalte == 1)
                 {
-                    dNr = 0;
+                    nSpalte = 0;
                 }
             }
-            SpaltenSortierer(dNr, true);
+            SpaltenSortierer(nSpalte, true);
             string strV = "";
             if (nItems >= 0)
             {
                 listView.EnsureVisible(nItems);
                 foreach (ListViewItem aLVI in listView.Items)
                 {
-                    strV = aLVI.SubItems[dNr].Text.Trim();
+                    strV = aLVI.SubItems[nSpalte].Text.Trim();
                     if (strV.IndexOf(strS) == 0)
                     {
                         listView.EnsureVisible(aLVI.Index);
